@@ -243,6 +243,7 @@ public class PowersScript : MonoBehaviour {
 				PlayerPrefs.SetInt ("isFreekiteFirstInstalled", 1);
 				powerManagerScriptObject.updatePaidPower ("kite", 1);
 			} else {
+				fromPower = true;
 				int shortFallInDiamond;
                 shortFallInDiamond = 50 - diamondCount;
 				spriteName = rocketpowerStoreObject.getStorePurchaseBannerName (shortFallInDiamond);
@@ -319,7 +320,7 @@ public class PowersScript : MonoBehaviour {
 	/// </summary>
 	public void shop_tab()
 	{
-		int helmetLevelCount = PlayerPrefs.GetInt ("HelmetGrade");
+		int helmetLevelCount = PlayerPrefs.GetInt ("helmetgrade");
 		
 		//Helmet Texture
 		Image helmetTextureImage = helmetpowerStoreObject.helmetTexture.GetComponent<Image> ();
@@ -339,7 +340,7 @@ public class PowersScript : MonoBehaviour {
 		helmetTextureImage.sprite = helmetpowerStoreObject.spriteImage;
 		
 		// to change rocket sprite
-		int rocketLevelCount = PlayerPrefs.GetInt ("RocketGrade");
+		int rocketLevelCount = PlayerPrefs.GetInt ("rocketgrade");
 		
 		//Rocket Texture
 		Image rocketTextureImage = rocketpowerStoreObject.rocketTexture.GetComponent<Image> ();
