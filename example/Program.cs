@@ -29,8 +29,8 @@ public static class Host
 		string argument = words.Length > 1 ? words [1].Trim () : string.Empty;
 		GameObject target = Engine.Find (argument);
 		switch (words.FirstOrDefault ()) {
-		case "wait":
-			Engine.Run (float.Parse (argument, CultureInfo.InvariantCulture));
+		case "wait" when float.TryParse (argument, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
+			Engine.Run (seconds);
 			break;
 		case "click":
 			Button button = target?.GetComponent<Button> ();
@@ -49,7 +49,7 @@ public static class Host
 				.Select ((phase, i) => new [] { new Touch { position = new Vector2 (200, 400), phase = phase, tapCount = i / 2 + 1 } }));
 			break;
 		case "hit":
-			if (target != null && target.activeInHierarchy) {
+			if (target != null && target.activeInHierarchy && Engine.Find ("Player") != null) {
 				Engine.Collide (Engine.Find ("Player"), target);
 			} else {
 				output.WriteLine ("no active object " + argument);

@@ -69,7 +69,12 @@ public static class Scenes
 		GameObject player = Obj ("Player");
 		Rigidbody body = player.AddComponent<Rigidbody> ();
 		body.useGravity = false;
-		player.AddComponent<Animator> ().rootVelocity = new Vector3 (0, 0, 2.5f);
+		Animator runnerAnimator = player.AddComponent<Animator> ();
+		runnerAnimator.rootVelocity = new Vector3 (0, 0, 2.5f);
+		runnerAnimator.eventParameter = "speed";
+		runnerAnimator.eventValue = 2;
+		runnerAnimator.eventClipLength = 0.8f;
+		runnerAnimator.eventMessage = "OnJumpAnimationEnd";
 		player.AddComponent<BoxCollider> ();
 		CharacterControl character = player.AddComponent<CharacterControl> ();
 		CoinsManagement coins = player.AddComponent<CoinsManagement> ();

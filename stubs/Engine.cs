@@ -11,10 +11,11 @@ namespace UnityEngine
 {
 	public static class Engine
 	{
-		public const float frameTime = 1f / 60;
+		const float frameTime = 1f / 60;
 		public static readonly List<string> errors = new List<string> ();
+		// Where Debug.Log writes: nowhere unless set.
 		public static TextWriter log;
-		public static int frame;
+		static int frame;
 		internal static readonly List<GameObject> objects = new List<GameObject> ();
 		internal static string pendingScene;
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action> ();

@@ -37,8 +37,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return gameObject.transform; } }
 
-		public string tag { get { return gameObject.tag; } }
-
 		public T GetComponent<T> () where T : class
 		{
 			return gameObject.GetComponent<T> ();

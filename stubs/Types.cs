@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's value types, services and built-in components (not Unity
 // itself), with only the members that the game's scripts call.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -282,7 +283,26 @@ namespace UnityEngine
 
 		public bool GetBool (string name) { return parameters.TryGetValue (name, out object v) && (bool)v; }
 
-		public void SetFloat (string name, float value) { parameters [name] = value; }
+		/// <summary>
+		/// Stand-in for the controller's clip events, set by the scene: when the float parameter
+		/// takes the value, that clip plays for its length, then its event message is sent.
+		/// </summary>
+		public string eventParameter, eventMessage;
+		public float eventValue, eventClipLength;
+
+		public void SetFloat (string name, float value)
+		{
+			parameters [name] = value;
+			if (name == eventParameter && value == eventValue) {
+				gameObject.GetComponent<MonoBehaviour> ().StartCoroutine (PlayEventClip ());
+			}
+		}
+
+		IEnumerator PlayEventClip ()
+		{
+			yield return new WaitForSeconds (eventClipLength);
+			gameObject.SendMessage (eventMessage);
+		}
 
 		public float GetFloat (string name) { return parameters.TryGetValue (name, out object v) ? (float)v : 0; }
 	}

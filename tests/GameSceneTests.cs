@@ -81,6 +81,8 @@ public class GameSceneTests : SceneTest
 		Assert.False (Runner.jumpMode || Play.OneShotPlayed ());
 		Play.Do ("swipe up");
 		Assert.True (Runner.jumpMode && Play.OneShotPlayed ());
+		Engine.Run (1);
+		Assert.False (Runner.jumpMode);
 		PlayerPrefs.SetInt ("soundcheck", 1);
 		Play.Load ("GameScene", 4.2f);
 		Play.Do ("swipe up");
