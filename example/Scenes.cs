@@ -179,8 +179,9 @@ public static class Scenes
 		flight.addPowerScriptObject = addPowers;
 		flight.rocketPowerObject = rocketPower;
 		flight.helmetPowerObject = helmetPower;
-		flight.kiteBody = Obj ("kiteBody", player, false);
-		flight.rocketBody = Obj ("rocketBody", player, false);
+		// The kite and rocket shown at the start of a flight are the bodies hidden at its end.
+		flight.kiteBody = Obj ("kiteModel", player, false);
+		flight.rocketBody = Obj ("rocketModel", player, false);
 		flight.characterControlObj = character;
 		flight.continueOrGameOverObj = crash;
 
@@ -202,7 +203,7 @@ public static class Scenes
 		addPowers.shieldModel = Obj ("shieldModel", player, false);
 		addPowers.magnetModel = Obj ("magnetModel", player, false);
 		addPowers.eyeGlasesModel = Obj ("eyeglassesModel", player, false);
-		addPowers.kiteModel = Obj ("kiteModel", player, false);
+		addPowers.kiteModel = flight.kiteBody;
 		addPowers.fourXmodel = Obj ("fourXModel", player, false);
 		addPowers.twoXmodel = Obj ("twoXModel", player, false);
 		addPowers.characterSkinnedMesh = mesh;
@@ -246,7 +247,7 @@ public static class Scenes
 		rocketPower.rocketButton = rocketButton;
 		rocketPower.energyDrinkBtn = drinkButton;
 		rocketPower.helmetButton = helmetButton;
-		rocketPower.rocketModel = Obj ("rocketModel", player, false);
+		rocketPower.rocketModel = flight.rocketBody;
 		rocketPower.powersScriptObject = addPowers;
 		rocketPower.helmetPowerObject = helmetPower;
 

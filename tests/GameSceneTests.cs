@@ -179,7 +179,9 @@ public class GameSceneTests : SceneTest
 		Play.Do ("hit kite;wait 1.5;swipe right;wait 1");
 		Assert.Equal (10, Play.Pos ("Player").y, 3);
 		Assert.Equal (5.2f, Play.Pos ("Player").x, 3);
+		Assert.True (Play.Active ("kiteModel"));
 		Engine.Run (9);
+		Assert.False (Play.Active ("kiteModel"));
 		Assert.True (Play.Pos ("Player").y < 10);
 		Assert.True (Play.Active ("helmet"));
 		Assert.Equal ("grade1HelmetTexture", Play.Get<Renderer> ("helmet").material.mainTexture.name);
@@ -193,11 +195,13 @@ public class GameSceneTests : SceneTest
 		Play.Load ("GameScene", 4.2f);
 		Play.Do ("click rocketButton;wait 1.5");
 		Assert.False (Play.Active ("rocketButton"));
+		Assert.True (Play.Active ("rocketModel"));
 		Assert.Equal (12, Play.Pos ("Player").y, 3);
 		Engine.Run (11);
 		Assert.Equal (12, Play.Pos ("Player").y, 3);
 		Engine.Run (1.5f);
 		Assert.True (Play.Pos ("Player").y < 12);
+		Assert.False (Play.Active ("rocketModel"));
 		Assert.Equal ("grade2HelmetTexture", Play.Get<Renderer> ("helmet").material.mainTexture.name);
 	}
 
