@@ -16,7 +16,7 @@ public static class Host
 	public static void Main (string[] args)
 	{
 		Scenes.Register ();
-		Engine.LoadScene (args.Length > 0 ? args [0] : "GameScene");
+		Execute ("load " + (args.Length > 0 ? args [0] : "GameScene"), Console.Out);
 		string line;
 		while ((line = Console.ReadLine ()) != null) {
 			Execute (line, Console.Out);
@@ -56,7 +56,9 @@ public static class Host
 			}
 			break;
 		case "load":
-			Engine.LoadScene (argument);
+			if (!Engine.LoadScene (argument)) {
+				output.WriteLine ("no scene " + argument);
+			}
 			break;
 		case "show":
 			Show (argument, target, output);

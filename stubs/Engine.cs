@@ -39,10 +39,14 @@ namespace UnityEngine
 
 		/// <summary>
 		/// Unloads the current scene, builds the named one with all its fields set, then wakes its
-		/// active components; Start follows before their first Update.
+		/// active components; Start follows before their first Update. An unknown name loads
+		/// nothing and returns false.
 		/// </summary>
-		public static void LoadScene (string name)
+		public static bool LoadScene (string name)
 		{
+			if (!scenes.ContainsKey (name)) {
+				return false;
+			}
 			foreach (GameObject o in objects.ToArray ()) {
 				Remove (o);
 			}
@@ -57,6 +61,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in Behaviours ()) {
 				Refresh (b);
 			}
+			return true;
 		}
 
 		public static void Run (float seconds)

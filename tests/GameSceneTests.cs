@@ -43,6 +43,7 @@ public class GameSceneTests : SceneTest
 		Play.Fresh ("GameScene", 6);
 		Assert.NotEqual ("", Play.Text ("scoreCount"));
 		Play.Load ("StartScene", 2);
+		Assert.Equal ("no scene Nope" + Environment.NewLine, Play.Do ("load Nope"));
 		Assert.Equal ("5", Play.Text ("diamondCount"));
 	}
 
