@@ -43,22 +43,19 @@ public class ContinueOrGameOver : MonoBehaviour {
 			addPowerScriptObject.manageShieldPower (other);
 		} else if (hitObject.name == "eyeglass") {
 			addPowerScriptObject.manageEyeglassesPower (other);
-		} else if (hitObject.tag == "obstacle") {
-			// The shield and the energy drink knock the obstacle away; the helmet takes the hit
+		} else if (hitObject.tag == "obstacle" && !AddPowersScript.shieldAquired && !energyDrinkObject.isEnergyDrinkAcquired ()) {
+			// The shield and the energy drink let the player through; the helmet takes the hit
 			// once, ends the rocket and kite states and gives the power buttons back; otherwise the
-			// player crashes.
-			if (AddPowersScript.shieldAquired || energyDrinkObject.isEnergyDrinkAcquired ()) {
-				hitObject.SetActive (false);
-			} else if (helmetPowerObject.isHelmetModelActiveInHierarchy ()) {
+			// player crashes. The obstacle stays on the road for ObstaclesControlScript to pass and
+			// hide, which ends its set.
+			if (helmetPowerObject.isHelmetModelActiveInHierarchy ()) {
 				helmetPowerObject.disableHelmetModel ();
 				rocketPowerObject.destroyRocketPower ();
 				addPowerScriptObject.destroyKitePower ();
 				addPowerScriptObject.activatePanelAndSecuredPowers ();
-				hitObject.SetActive (false);
 			} else {
 				gamePaused = true;
 				Time.timeScale = 0;
-				hitObject.SetActive (false);
 				continuePanel.SetActive (true);
 			}
 		}

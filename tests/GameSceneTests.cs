@@ -239,16 +239,18 @@ public class GameSceneTests : SceneTest
 	[Fact]
 	public void CrashPausesAndContinueResumes ()
 	{
-		Play.Fresh ("GameScene", 4.2f);
-		GameObject obstacle = ActiveObstacle ();
+		Play.Fresh ("GameScene", 12);
+		GameObject obstacle = Road.staticObstacles.First (o => o.activeInHierarchy && o.tag == "obstacle");
 		Play.Do ("hit " + obstacle.name);
 		Assert.True (Play.Get<ContinueOrGameOver> ("Player").gamePaused && Play.Active ("continueMenu"));
 		Assert.Equal (0, Time.timeScale);
-		Assert.False (obstacle.activeInHierarchy);
 		Play.Do ("click continue;wait 1.5");
 		Assert.False (Play.Get<ContinueOrGameOver> ("Player").gamePaused || Play.Active ("continueMenu"));
 		Assert.Equal (1, Time.timeScale);
 		Assert.True (Runner.enabled && Play.Active ("scoresPanel"));
+		// The static set still ends, and new obstacles are placed ahead.
+		Play.Do ("wait 40");
+		Assert.Contains (Road.dynamicObstacles.Concat (Road.staticObstacles), o => o.activeInHierarchy && o.transform.position.z > Play.Pos ("Player").z);
 	}
 
 	[Fact]
