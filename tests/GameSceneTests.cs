@@ -244,6 +244,7 @@ public class GameSceneTests : SceneTest
 		Play.Do ("hit " + obstacle.name);
 		Assert.True (Play.Get<ContinueOrGameOver> ("Player").gamePaused && Play.Active ("continueMenu"));
 		Assert.Equal (0, Time.timeScale);
+		Assert.True (obstacle.activeInHierarchy);
 		Play.Do ("click continue;wait 1.5");
 		Assert.False (Play.Get<ContinueOrGameOver> ("Player").gamePaused || Play.Active ("continueMenu"));
 		Assert.Equal (1, Time.timeScale);
