@@ -86,6 +86,9 @@ public class AddPowersScript : MonoBehaviour {
 
 		// These flags are static and outlive a scene reload, so they are reset for each new scene.
 		attractCoins = false;
+		shieldAquired = false;
+		eyeglassesAquired = false;
+		kiteHolded = false;
 
 		fourXAquired = false;
 		twoXAquired = false;
@@ -181,6 +184,7 @@ public class AddPowersScript : MonoBehaviour {
 		twoXmodel.SetActive(true);
 		// Invoke looks the method up by name, so renaming destroy2XPower stops the timer without
 		// any compile error. The same applies to every Invoke in this class.
+		CancelInvoke("destroy2XPower");
 		Invoke("destroy2XPower", 10f);
 	}
 	public void destroy4XPower(){
@@ -196,6 +200,7 @@ public class AddPowersScript : MonoBehaviour {
 			collisionInfo.gameObject.transform.position.y,
 			gameObject.transform.position.z-newZPos);
 		fourXmodel.SetActive(true);
+		CancelInvoke("destroy4XPower");
 		Invoke("destroy4XPower", 10f);
 	}
 	public void destroy2XPower(){
@@ -246,6 +251,7 @@ public class AddPowersScript : MonoBehaviour {
 			gameObject.transform.position.z-newZPos);
 		shieldAquired = true;
 		disablePanelAndSecuredPowers ("shield");
+		CancelInvoke("destroyShieldPower");
 		Invoke("destroyShieldPower", 10f);
 		return shieldAquired;
 

@@ -304,8 +304,12 @@ public class GameSceneTests : SceneTest
 		Assert.True (Play.Active ("scoresPanel") && !Play.Active ("settingsMenu"));
 		Play.Do ("click pause;click pauseContinue;click continue;wait 1.5");
 		Assert.Equal (1, Time.timeScale);
-		Play.Do ("click pause;click pauseHome;wait 0.1");
+		Play.Do ("hit shield;click pause;click pauseHome;wait 0.1");
 		Assert.Equal ("StartScene", Application.loadedLevelName);
+		// The shield ends with the run it was taken in.
+		Play.Do ("load GameScene;wait 4.2");
+		Play.Do ("hit " + ActiveObstacle ().name);
+		Assert.True (Play.Get<ContinueOrGameOver> ("Player").gamePaused);
 	}
 
 	[Fact]
