@@ -32,8 +32,8 @@ public class EnergyDrink : MonoBehaviour {
 			helmetPowerObject.doubleTap = true;
 		}
 		powersScriptObject.disablePanelAndSecuredPowers ("energydrink");
-		player.transform.localScale = new Vector3 (player.transform.localScale.x + 0.8f, transform.localScale.y + 0.8f,
-		                                           transform.localScale.z + 0.5f);
+		player.transform.localScale = new Vector3 (player.transform.localScale.x + 0.8f, player.transform.localScale.y + 0.8f,
+		                                           player.transform.localScale.z + 0.5f);
 		energyDrinkAcquired = true;
 		disableEnergyDrinkButton ();
 		// After ten scaled seconds scale resets to 1, 1, 1, not its prior value.

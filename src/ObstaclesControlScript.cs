@@ -196,6 +196,8 @@ using System.Collections.Generic;
 
     private void InactiveObstacles()
     {
+        // Counted afresh each frame: every placed obstacle the player is past, hidden or not.
+        inActiveCounter = 0;
         if (generatedObstaclesList.Count > 0)
         {
             foreach (GameObject activeObstacle in generatedObstaclesList)
@@ -216,10 +218,7 @@ using System.Collections.Generic;
 
                 if (playerPositionZ > activeObstaclePositionZ)
                 {
-                    if (activeObstacle.activeInHierarchy)
-                    {
-                        inActiveCounter++;
-                    }
+                    inActiveCounter++;
                     if (activeObstacle.name.Equals("kite") || activeObstacle.name.Equals("shield") || activeObstacle.name.Equals("eyeglass"))
                     {
                         if (activeObstacle.activeInHierarchy)
@@ -234,7 +233,7 @@ using System.Collections.Generic;
         }
 
         // && binds tighter than ||. A static cycle ends only when every placed obstacle has been
-        // passed while active; a dynamic cycle ends once all are placed.
+        // passed; a dynamic cycle ends once all are placed.
         if ((obstType == STATIC_OBSTACLES && counter == staticObstacles.Length) && counter == inActiveCounter
              || (obstType == DYNAMIC_OBSTACLES && counter == dynamicObstacles.Length))
         {

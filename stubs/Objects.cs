@@ -66,6 +66,7 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		internal bool awoken, alive, started, destroyed;
+		readonly Dictionary<string, int> cancels = new Dictionary<string, int> ();
 
 		public static void print (object message)
 		{
@@ -89,13 +90,24 @@ namespace UnityEngine
 
 		public void Invoke (string methodName, float time)
 		{
-			StartCoroutine (InvokeLater (methodName, time));
+			cancels.TryGetValue (methodName, out int cancelsBefore);
+			StartCoroutine (InvokeLater (methodName, time, cancelsBefore));
 		}
 
-		IEnumerator InvokeLater (string methodName, float time)
+		public void CancelInvoke (string methodName)
+		{
+			cancels.TryGetValue (methodName, out int count);
+			cancels [methodName] = count + 1;
+		}
+
+		// An invoke runs only if its method's invokes were not cancelled since it was made.
+		IEnumerator InvokeLater (string methodName, float time, int cancelsBefore)
 		{
 			yield return new WaitForSeconds (time);
-			Engine.Send (this, methodName);
+			cancels.TryGetValue (methodName, out int count);
+			if (count == cancelsBefore) {
+				Engine.Send (this, methodName);
+			}
 		}
 	}
 
