@@ -11,7 +11,7 @@ public class CharacterControl : MonoBehaviour
 	private int swipecountLeft;
 	private int timer;
 	public bool  isleft, isright;
-	bool delatTimeElapsed = false;
+	bool deltaTimeElapsed = false;
 	Vector2 startTouch;
 	float fingerStartTime;
 	Vector3 moveDirection = Vector3.zero;

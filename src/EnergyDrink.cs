@@ -17,8 +17,8 @@ public class EnergyDrink : MonoBehaviour {
 			enableEnergyDrinkButton ();
 		} else {
 			//Free Energy drink comes with the first Install
-			int isFreeEnergyDrinkKiteInstalled = PlayerPrefs.GetInt("isFreeEnergyDrinkFirstInstalled");
-			if(isFreeEnergyDrinkKiteInstalled == 0) {
+			int isFreeEnergyDrinkFirstInstalled = PlayerPrefs.GetInt("isFreeEnergyDrinkFirstInstalled");
+			if(isFreeEnergyDrinkFirstInstalled == 0) {
 				enableEnergyDrinkButton ();
 			}
 		}

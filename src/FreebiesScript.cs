@@ -276,16 +276,16 @@ public class FreebiesScript : MonoBehaviour {
 		shopPopup.SetActive (true);
 
 
-        int isFirstPurchaseLeftTime = PlayerPrefs.GetInt("isAppFirstInstalled");
+        int isAppFirstInstalled = PlayerPrefs.GetInt("isAppFirstInstalled");
         print("isAppFirstInstalled--------->");
-        if (isFirstPurchaseLeftTime == 0)
+        if (isAppFirstInstalled == 0)
         {
-            print("isAppFirstInstalled---------> " + isFirstPurchaseLeftTime);
+            print("isAppFirstInstalled---------> " + isAppFirstInstalled);
             TapjoySampleObject.CallTapjoyMethodFirst();
         }
         else
         {
-            print("isAppFirstInstalled---------> " + isFirstPurchaseLeftTime);
+            print("isAppFirstInstalled---------> " + isAppFirstInstalled);
             TapjoySampleObject.AddTapjoyDiamondsToTotalDiamonds();
         }
 

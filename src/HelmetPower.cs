@@ -28,8 +28,8 @@ public class HelmetPower : MonoBehaviour {
 			enableHelmetButton();
 			helmetSpriteName = getHelmetSpriteName(helmetGradeValue);
 		} else {
-			int isFreeHelmetKiteInstalled = PlayerPrefs.GetInt("isFreeHelmetInstalled");
-			if(isFreeHelmetKiteInstalled == 0) {
+			int isFreeHelmetInstalled = PlayerPrefs.GetInt("isFreeHelmetInstalled");
+			if(isFreeHelmetInstalled == 0) {
 				enableHelmetButton();
 				helmetSpriteName = getHelmetSpriteName(1);
 			}
@@ -135,8 +135,8 @@ public class HelmetPower : MonoBehaviour {
 		if (helmetGradeValue > 0 && helmetGradeValue <= 4) {
 			isAvailable = true;		
 		} else {
-			int isFreeHelmetKiteInstalled = PlayerPrefs.GetInt("isFreeHelmetInstalled");
-			if(isFreeHelmetKiteInstalled == 0) {
+			int isFreeHelmetInstalled = PlayerPrefs.GetInt("isFreeHelmetInstalled");
+			if(isFreeHelmetInstalled == 0) {
 				isAvailable = true;
 			}
 		}

@@ -48,7 +48,7 @@ public class RocketPowerStore : MonoBehaviour {
 		int currentdiamonds = diamondManagementObj.getTotalNumberOfdiamonds ();
 		Debug.Log ("Currentdiamonds : " + currentdiamonds);
 		// Price of the next grade: buying grade 1 costs 50 and grade 2 costs 100.
-		int reqDiamonds = getRequiredCoinsForRocketPurchase (rocketLevel + 1);
+		int reqDiamonds = getRequiredDiamondsForRocketPurchase (rocketLevel + 1);
 		Debug.Log("reqDiamonds : " + reqDiamonds);
 
 		// A stored grade of 3 or more skips both branches and does nothing.
@@ -119,16 +119,16 @@ public class RocketPowerStore : MonoBehaviour {
 	}
 
 
-	public int getRequiredCoinsForRocketPurchase(int level)
+	public int getRequiredDiamondsForRocketPurchase(int level)
 	{
-        int reqCoins = 0;
+        int reqDiamonds = 0;
 		if (level == 1) {
-            reqCoins = 50;
+            reqDiamonds = 50;
 		} else if(level ==2)
 		{
-            reqCoins = 100;
+            reqDiamonds = 100;
 		}
-		return reqCoins;
+		return reqDiamonds;
 	}
 
 	public string getRocketStoreSpriteTexture(int level)
@@ -148,20 +148,20 @@ public class RocketPowerStore : MonoBehaviour {
 	/// Picks the smallest pack that covers the shortfall. Shortfalls of 2000 or more get an empty
 	/// name.
 	/// </summary>
-	public string getStorePurchaseBannerName(int requiredCoins)
+	public string getStorePurchaseBannerName(int requiredDiamonds)
 	{
 		string spriteName = string.Empty;
-		if (requiredCoins <= 20) {
+		if (requiredDiamonds <= 20) {
 			spriteName = "DiamondShopBasic";
-		} else if (requiredCoins <= 50) {
+		} else if (requiredDiamonds <= 50) {
 			spriteName = "DiamondShopWallet";
-		} else if (requiredCoins <= 100) {
+		} else if (requiredDiamonds <= 100) {
 			spriteName = "DiamondShopBox";
-		} else if (requiredCoins <= 250) {
+		} else if (requiredDiamonds <= 250) {
 			spriteName = "DiamondShopCrate";
-		} else if (requiredCoins <= 600) {
+		} else if (requiredDiamonds <= 600) {
 			spriteName = "DiamondShopTrunk";
-		} else if (requiredCoins < 2000) {
+		} else if (requiredDiamonds < 2000) {
 			spriteName = "DiamondShopBash";
 		}
 		return spriteName;
