@@ -79,7 +79,7 @@ public class AddPowersScript : MonoBehaviour {
 		rocketButtonComponent = rocketButton.GetComponent<Button> ();
 		energyDrinkButtonComponent = energyDrinkButton.GetComponent<Button> ();
 	
-		playerMeshRendererComponent = characterSkinnedMesh.GetComponent<Renderer> () as Renderer;
+		playerMeshRendererComponent = characterSkinnedMesh.GetComponent<Renderer> ();
 		twoXmodel.SetActive(false);
 		fourXmodel.SetActive(false);
 
