@@ -87,17 +87,18 @@ public class RocketAndGlider : MonoBehaviour {
 				// seconds. The count starts only after the coroutine reaches its target.
 				this.timeStarted += Time.deltaTime;
 
-				// Lanes map to x = 0 (centre), -5.2 (left) and 5.2 (right). If isleft and isright
-				// are both true, x keeps its current value.
+				// Lanes map to x = 0 (centre), -playerPosition (left) and playerPosition (right), as
+				// CharacterControl places them. If isleft and isright are both true, x keeps its
+				// current value.
 				if (this.timeStarted <= this.timeLimit) {
 					Vector3 localPos = this.transform.position;
 					if (this.rocket) {
 						if (!this.characterControlObj.isleft && !this.characterControlObj.isright) {
 							localPos.x = 0;
 						} else if (this.characterControlObj.isleft && !this.characterControlObj.isright) {
-							localPos.x = -5.2F;
+							localPos.x = -this.characterControlObj.playerPosition;
 						} else if (!this.characterControlObj.isleft && this.characterControlObj.isright) {
-							localPos.x = 5.2f;
+							localPos.x = this.characterControlObj.playerPosition;
 						}
 
 
@@ -107,9 +108,9 @@ public class RocketAndGlider : MonoBehaviour {
 						if (!this.characterControlObj.isleft && !this.characterControlObj.isright) {
 							localPos.x = 0;
 						} else if (this.characterControlObj.isleft && !this.characterControlObj.isright) {
-							localPos.x = -5.2F;
+							localPos.x = -this.characterControlObj.playerPosition;
 						} else if (!this.characterControlObj.isleft && this.characterControlObj.isright) {
-							localPos.x = 5.2f;
+							localPos.x = this.characterControlObj.playerPosition;
 						}
 
 						localPos.y = this.gliderHeight;
